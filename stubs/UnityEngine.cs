@@ -42,7 +42,7 @@ namespace UnityEngine
         public Vector3 position;
         public Vector3 forward = new Vector3(0, 0, 1);
         // Objects here have no parent, so the local position is the position.
-        public Vector3 localPosition { get => position; set => position = value; }
+        public Vector3 localPosition => position;
     }
 
     public class GameObject
@@ -83,7 +83,7 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float time;
+        internal static float time;
         internal static readonly List<Component> live = new List<Component>();
         internal static readonly List<(Component target, string method, float at)> invokes = new List<(Component, string, float)>();
 
