@@ -3,7 +3,7 @@ using HarmonyLib;
 using UnityEngine;
 using BepInEx;
 
-namespace gravityOil
+namespace gravityOil.Earlier
 {
     public class OilGravityVolume : MonoSingleton<OilGravityVolume> {
 

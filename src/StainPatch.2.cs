@@ -2,7 +2,7 @@ using HarmonyLib;
 using UnityEngine;
 using BepInEx;
 
-namespace gravityOil
+namespace gravityOil.Earlier
 {
     [HarmonyPatch(typeof(GasolineStain), "IsFloor", MethodType.Getter)]
     internal class StainPatch {
