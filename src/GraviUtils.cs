@@ -16,13 +16,13 @@ namespace gravityOil
         public ConfigBuilder config;
 
 
-        [Configgy.Configgable("", "Mod Enabled", 0, null)]
+        [Configgable("", "Mod Enabled", 0, null)]
         public static bool modEnabled = true;
 
-        [Configgy.Configgable("", "Only Change If In Front", 1, "When enabled, this will make oil check if its not behind the player. This may make gravity changes more accurate. Default is enabled")]
+        [Configgable("", "Only Change If In Front", 1, "When enabled, this will make oil check if its not behind the player. This may make gravity changes more accurate. Default is enabled")]
         public static bool changeInFront = true;
 
-        [Configgy.Configgable("", "Minimum Distance To Change Gravity", 2, "The minimum distance the player must be from oil in order for gravity to change. Default is 3.5")]
+        [Configgable("", "Minimum Distance To Change Gravity", 2, "The minimum distance the player must be from oil in order for gravity to change. Default is 3.5")]
         public static float distanceToChange = 3.5f;
 
         public StainVoxel stainAtPlayer;
@@ -45,8 +45,7 @@ namespace gravityOil
         {
             if (MonoSingleton<NewMovement>.Instance != null)
             {
-                Vector3 localPos = new Vector3(MonoSingleton<NewMovement>.Instance.transform.localPosition.x, MonoSingleton<NewMovement>.Instance.transform.localPosition.y, MonoSingleton<NewMovement>.Instance.transform.localPosition.z);
-                stainAtPlayer = MonoSingleton<StainVoxelManager>.Instance.CreateOrGetVoxel(localPos, true);
+                stainAtPlayer = MonoSingleton<StainVoxelManager>.Instance.CreateOrGetVoxel(MonoSingleton<NewMovement>.Instance.transform.localPosition, true);
                 if (stainAtPlayer == null)
                     return; //The player is not touching any stains
 

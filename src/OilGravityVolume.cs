@@ -30,7 +30,7 @@ namespace gravityOil
         {
             // Each component is rounded to tenths, then scaled by 4: forward (0, 0.98, -0.2)
             // becomes (0, 40, -8).
-            upSim = new Vector3(Mathf.Round(base.gameObject.transform.forward.x * 10) * 4, Mathf.Round(base.gameObject.transform.forward.y * 10) * 4, Mathf.Round(base.gameObject.transform.forward.z * 10) * 4); //Should match the gravity it would actually be
+            upSim = new Vector3(Mathf.Round(gameObject.transform.forward.x * 10) * 4, Mathf.Round(gameObject.transform.forward.y * 10) * 4, Mathf.Round(gameObject.transform.forward.z * 10) * 4); //Should match the gravity it would actually be
 
             if (upSim.Equals(this.nm.rb.GetGravityVector()))
                 return; //If it is the gravity of the player, don't do shit
@@ -44,17 +44,17 @@ namespace gravityOil
             if (GraviUtils.modEnabled == false)
                 return;
 
-            Vector3 toOther = base.transform.position - nm.transform.position;
+            Vector3 toOther = transform.position - nm.transform.position;
 
             // A positive dot product means the stain lies within 90 degrees of the player's
             // facing; a stain exactly to the side gives 0 and counts as behind.
             float dot = Vector3.Dot(nm.transform.forward, toOther);
             bool inFrontOfPlayer = dot > 0;
 
-            bool closeToPlayer = GraviUtils.distanceToChange >= Vector3.Distance(nm.transform.position, base.transform.position);
+            bool closeToPlayer = GraviUtils.distanceToChange >= Vector3.Distance(nm.transform.position, transform.position);
             if ((GraviUtils.changeInFront == false || inFrontOfPlayer == true) && (closeToPlayer == true || onCreation == false))
             {
-                base.Invoke("UpdateGravity", 0.1f);
+                Invoke("UpdateGravity", 0.1f);
             }
         }
     }

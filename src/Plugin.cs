@@ -21,8 +21,7 @@ namespace gravityOil
 
         private void Update(){
             if (NewMovement.Instance != null){
-                Vector3 pPos = new Vector3(NewMovement.Instance.transform.localPosition.x, NewMovement.Instance.transform.localPosition.y, NewMovement.Instance.transform.localPosition.z); 
-                stainAtPlayer = StainVoxelManager.Instance.CreateOrGetVoxel(pPos, true);
+                stainAtPlayer = StainVoxelManager.Instance.CreateOrGetVoxel(NewMovement.Instance.transform.localPosition, true);
                 if (stainAtPlayer == null){
                     return;
                 }
@@ -30,7 +29,7 @@ namespace gravityOil
                     VoxelProxy staticProxyC = stainAtPlayer.staticProxy;
                     List<GasolineStain> foundStains = staticProxyC.stains;
                     for (int i = 0; i < foundStains.Count; i++){
-                        OilGravityVolume localController = GameObjectExtensions.GetOrAddComponent<OilGravityVolume>(foundStains[i].gameObject);
+                        OilGravityVolume localController = foundStains[i].gameObject.GetOrAddComponent<OilGravityVolume>();
                         localController.GetCanChange(false);
                     }
                 }
